@@ -1,0 +1,29 @@
+using System.Data;
+using System.Text;
+using OBMEVAN.Data.DBUtility;
+
+namespace OBMEVAN.Data.OleDbDAL
+{
+    public class LevelDataClassDal : IDAL.ILevelDataClass
+    {
+        public LevelDataClassDal()
+        { }
+        public  DataSet GetList(string strWhere)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select FF.*,USERINFO.Badgenumber, USERINFO.Name,USERINFO.lastname,USERINFO.Gender,USERINFO.CardNo,USERINFO.DEFAULTDEPTID as deptId from (");
+            strSql.Append("select acc_levelset_emp.id,acc_levelset_emp.acclevelset_id,acc_levelset_emp.employee_id, EE.level_name,EE.timeseg_name FROM acc_levelset_emp ");
+            strSql.Append("left join ( ");
+            strSql.Append("select acc_levelset.id,acc_levelset.level_name,acc_timeseg.timeseg_name FROM acc_levelset ");
+            strSql.Append("left join  acc_timeseg on acc_timeseg.id= acc_levelset.level_timeseg_id ");
+            strSql.Append(" ) as EE on acc_levelset_emp.acclevelset_id=EE.id ");
+            strSql.Append(" ) as FF ");
+            strSql.Append("left join  USERINFO on FF.employee_id=USERINFO.USERID ");
+            if (!string.IsNullOrWhiteSpace(strWhere))
+            {
+                strSql.Append(" where " + strWhere);
+            }
+            return DbHelperOleDb.Query(strSql.ToString());
+        }
+    }
+}
