@@ -77,7 +77,8 @@ namespace LorriNo
             base.OnTextChanged(e);
             // These two handlers feed each other. The loop ends only when setting an equal value
             // raises no further change event.
-            this.pnlTitle.Caption = this.Text;
+            if (this.pnlTitle != null)
+                this.pnlTitle.Caption = this.Text;
         }
 
         private void panel1_CaptionChanged(object sender, EventArgs e)

@@ -302,17 +302,17 @@ namespace UserControls
                         switch (format_IR)
                         {
                             case DateTimePickerFormat.Short:
-                                CalendarTrans.ParseDate(this.calendarMode, this.dateTimePickerIR_Mask.Text, out miladi);
+                                CalendarTrans.ParseDate(this.calendarMode, value, out miladi);
                                 break;
 
                             case DateTimePickerFormat.Time:
-                                miladi = DateTime.Parse(this.dateTimePickerIR_Mask.Text);
+                                miladi = DateTime.Parse(value);
                                 break;
 
                             case DateTimePickerFormat.Custom:
                             case DateTimePickerFormat.Long:
                             default:
-                                CalendarTrans.ParseDateTime(this.calendarMode, this.dateTimePickerIR_Mask.Text, out miladi);
+                                CalendarTrans.ParseDateTime(this.calendarMode, value, out miladi);
                                 break;
                         }
 

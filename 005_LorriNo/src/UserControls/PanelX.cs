@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace UserControls
+{
+    public class PanelX : Panel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Utils
+{
+    public enum CalendarType
+    {
+        Type_EN,
+        Type_ZH,
+        Type_IR
+    }
+}

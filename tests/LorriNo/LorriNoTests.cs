@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using LorriNo;
+using UserControls;
+using Utils;
+using Xunit;
+
+namespace OBMEVAN.Tests.LorriNo
+{
+    public class LorriNoTests
+    {
+        class TitleForm : FormWithControlBox
+        {
+            public TitlePanel Title { get { return pnlTitle; } }
+            public ControlBoxItem CloseBox { get { return cbiClose; } }
+        }
+
+        // Raises OnMouseDown/Move/Up on a control as the pointer would, with the left button held.
+        static void Mouse(Control c, string what, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        static void Drag(Control c, int x, int y, int dx, int dy)
+        {
+            Mouse(c, "Down", x, y);
+            Mouse(c, "Move", x + dx, y + dy);
+            Mouse(c, "Up", x + dx, y + dy);
+        }
+
+        [Fact]
+        public void TextAndTitleCaptionStayInStep()
+        {
+            using (TitleForm f = new TitleForm())
+            {
+                f.Text = "Doors";
+                Assert.Equal("Doors", f.Title.Caption);
+                f.Title.Caption = "Readers";
+                Assert.Equal("Readers", f.Text);
+            }
+        }
+
+        [Fact]
+        public void DraggingBoundTitleMovesWindowUnboundDoesNot()
+        {
+            using (TitleForm f = new TitleForm())
+            {
+                f.StartPosition = FormStartPosition.Manual;
+                f.Location = new Point(100, 100);
+                f.Show();
+                Drag(f.Title, 40, 20, 30, 15);
+                Assert.Equal(new Point(130, 115), f.Location);
+                f.BindTitleAreaEventHandler(f.Title, false);
+                Drag(f.Title, 40, 20, 30, 15);
+                Assert.Equal(new Point(130, 115), f.Location);
+            }
+        }
+
+        [Fact]
+        public void EdgeDragResizesOnlyWithCustomSizeBorder()
+        {
+            using (TitleForm f = new TitleForm())
+            {
+                f.StartPosition = FormStartPosition.Manual;
+                f.Bounds = new Rectangle(100, 100, 300, 250);
+                f.Show();
+                Drag(f, 298, 150, 40, 0);                  // right edge
+                Assert.Equal(new Rectangle(100, 100, 340, 250), f.Bounds);
+                Drag(f, 2, 249, 20, 10);                   // bottom-left corner
+                Assert.Equal(new Rectangle(120, 100, 320, 260), f.Bounds);
+                f.ShowCustomSizeBorder = false;
+                Drag(f, 318, 150, 40, 0);
+                Assert.Equal(new Rectangle(120, 100, 320, 260), f.Bounds);
+            }
+        }
+
+        [Fact]
+        public void CloseBoxClosesForm()
+        {
+            TitleForm f = new TitleForm();
+            bool closed = false;
+            f.FormClosed += delegate { closed = true; };
+            f.Show();
+            Assert.True(f.CloseBox.Visible && f.CloseBox.Right <= f.Title.Width);
+            f.CloseBox.PerformClick();
+            Assert.True(closed);
+            Assert.True(f.IsDisposed);
+        }
+
+        [Fact]
+        public void PersianPickerShowsParsesAndClamps()
+        {
+            using (Form host = new Form())
+            {
+                DateTimePickerX2 p = new DateTimePickerX2();
+                p.CalendarMode = CalendarType.Type_IR;
+                p.Value = new DateTime(2020, 3, 20, 8, 30, 0);
+                host.Controls.Add(p);
+                host.Show();
+                Assert.Equal("1399-01-01 08:30", p.Text);
+                p.Text = "1399-12-30 00:00";
+                Assert.Equal(new DateTime(2021, 3, 20), p.Value);
+                Assert.Equal("1399-12-30 00:00", p.Text);
+                p.Text = "1400-02-31 00:00";               // a Persian month of 31 days
+                Assert.Equal(new DateTime(2021, 5, 21), p.Value);
+                p.MaxDate = new DateTime(2020, 6, 1);
+                Assert.Equal(new DateTime(2020, 6, 1), p.Value);
+                Assert.Equal("1399-03-12 00:00", p.Text);
+                p.Text = "1300-01-01 00:00";
+                p.MinDate = new DateTime(2020, 1, 1);
+                Assert.Equal(new DateTime(2020, 1, 1), p.Value);
+            }
+        }
+
+        [Fact]
+        public void EnglishPickerHandsThroughToStandardPicker()
+        {
+            using (Form host = new Form())
+            {
+                DateTimePickerX2 p = new DateTimePickerX2();
+                host.Controls.Add(p);
+                host.Show();
+                p.CustomFormat = "yyyy-MM-dd";
+                p.Format = DateTimePickerFormat.Custom;
+                p.Value = new DateTime(2020, 3, 20);
+                Assert.Equal("2020-03-20", p.Text);
+                p.MaxDate = new DateTime(2020, 3, 1);
+                Assert.Equal(new DateTime(2020, 3, 1), p.Value);
+            }
+        }
+
+        [Fact]
+        public void FormXOpensCentredWithItsIcon()
+        {
+            using (FormX f = new FormX())
+            {
+                f.Show();
+                Rectangle screen = Screen.FromControl(f).WorkingArea;
+                Assert.Equal(screen.Left + (screen.Width - f.Width) / 2, f.Left);
+                Assert.Equal(screen.Top + (screen.Height - f.Height) / 2, f.Top);
+                // The resource's blank placeholder, not the runtime's default icon.
+                Assert.Equal(0, f.Icon.ToBitmap().GetPixel(8, 8).A);
+            }
+        }
+    }
+}
