@@ -283,14 +283,15 @@ namespace OBMEVAN.MachinesManager.Data
                 {
                     entity = list[i];
                     // Rows with an empty Pin are skipped, and each Pin is sent once. If every Pin
-                    // is empty, the condition sent is empty, and this call at 820 deletes all
-                    // templates.
+                    // is empty, nothing is sent and m_errorNo is returned.
                     if (!string.IsNullOrEmpty(entity.Pin) && !existed_pins.Contains(entity.Pin))
                    {
                         strBuilder.Append("Pin=" + entity.Pin + "\r\n");
                        existed_pins.Add(entity.Pin);
                    }
                 }
+                if (strBuilder.Length == 0)
+                    return m_errorNo;
                 try
                 {
                     int i = m_devServer.DeleteDeviceData(Tables.templatev10.ToString(), strBuilder.ToString(), "");
