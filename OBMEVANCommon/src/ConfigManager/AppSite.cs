@@ -19,7 +19,7 @@ namespace OBMEVAN.ConfigManager
             get { return instance; }
         }
 
-        public string FileName
+        private string FileName
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AppSite.xml"); }
         }

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.Common;
 using System.Data.OleDb;
 using OBMEVAN.ConfigManager;
 
@@ -18,6 +19,19 @@ namespace OBMEVAN.Data.DBUtility
         }
 
         /// <summary>
+        /// The database file (Data Source) as the path, and the host of a UNC path such as
+        /// \\host\share\db.mdb as the server, empty for a local file.
+        /// </summary>
+        public static void GetDatabaseAddress(string connectionString, ref string server, ref string path)
+        {
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+            builder.ConnectionString = connectionString;
+            object source;
+            path = builder.TryGetValue("Data Source", out source) ? source.ToString() : "";
+            server = path.StartsWith(@"\\") ? path.Substring(2).Split('\\', '/')[0] : "";
+        }
+
+        /// <summary>
         /// The field's largest value plus one, or 1 for an empty table.
         /// </summary>
         public static int GetMaxID(string FieldName, string TableName)
@@ -33,6 +47,18 @@ namespace OBMEVAN.Data.DBUtility
         {
             object obj = GetSingle(strSql, cmdParms);
             return obj != null && int.Parse(obj.ToString()) != 0;
+        }
+
+        /// <summary>
+        /// True when the database has a table of that name.
+        /// </summary>
+        public static bool TabExists(string TableName)
+        {
+            using (OleDbConnection connection = new OleDbConnection(connectionString))
+            {
+                connection.Open();
+                return connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, TableName, "TABLE" }).Rows.Count > 0;
+            }
         }
 
         public static int ExecuteSql(string SQLString, params OleDbParameter[] cmdParms)

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 using OBMEVAN.ConfigManager;
 
@@ -15,6 +16,35 @@ namespace OBMEVAN.Data.DBUtility
         public static string connectionString
         {
             get { return AppSite.Instance.GetNodeValueByName("ConnectionString"); }
+        }
+
+        /// <summary>
+        /// Splits a SqlClient connection string: Windows authentication, user, server, database,
+        /// and the attached database file (empty when none).
+        /// </summary>
+        public static void GetDatabaseAddress(string connectionString, out bool trusted, out string userId, out string server, out string database, out string path)
+        {
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
+            builder.ConnectionString = connectionString;
+            string security = Value(builder, "Integrated Security", "Trusted_Connection").ToLower();
+            trusted = security == "true" || security == "yes" || security == "sspi";
+            userId = Value(builder, "User ID", "UID");
+            server = Value(builder, "Data Source", "Server");
+            database = Value(builder, "Initial Catalog", "Database");
+            path = Value(builder, "AttachDbFilename");
+        }
+
+        private static string Value(DbConnectionStringBuilder builder, params string[] keys)
+        {
+            object value;
+            foreach (string key in keys)
+            {
+                if (builder.TryGetValue(key, out value))
+                {
+                    return value.ToString();
+                }
+            }
+            return "";
         }
 
         /// <summary>
