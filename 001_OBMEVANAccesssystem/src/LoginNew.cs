@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.Xpo.DB;
 using Sunisoft.IrisSkin;
 using OBMEVAN.ConfigManager;
 using OBMEVAN.Data.DAL;
@@ -22,6 +21,8 @@ namespace OBMEVAN.Access.system
         public LoginNew()
         {
             InitializeComponent();
+            DatabaseUpdate.CheckStart += DatabaseUpdate_CheckStart;
+            DatabaseUpdate.CheckFinished += DatabaseUpdate_CheckFinished;
 
             // 换肤
             try
