@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using OBMEVAN.ConfigManager;
+using Xunit;
+
+namespace OBMEVAN.Tests.Support
+{
+    /// <summary>
+    /// Starts the SQL Server stand-in on a free loopback port for the tests of its collection, and
+    /// points the settings at a database of it.
+    /// </summary>
+    public sealed class SqlServerFixture : IDisposable
+    {
+        private readonly Process server;
+        private readonly int port;
+        public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "obmevan-sql-" + Guid.NewGuid().ToString("N"));
+
+        public SqlServerFixture()
+        {
+            Directory.CreateDirectory(DataFolder);
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServerStub.exe") + "\" 0 \"" + DataFolder + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            port = int.Parse(server.StandardOutput.ReadLine().Replace("listening on ", ""));
+        }
+
+        /// <summary>
+        /// Points the settings at a new, empty database of the stand-in and returns its connection
+        /// string.
+        /// </summary>
+        public string UseNewDatabase()
+        {
+            string connection = "Data Source=127.0.0.1," + port + ";Initial Catalog=db" + Guid.NewGuid().ToString("N") + ";User ID=sa;Password=sa";
+            AppSite.Instance.SetNodeValue("DataType", "SqlServer");
+            AppSite.Instance.SetNodeValue("ConnectionString", connection);
+            return connection;
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            Directory.Delete(DataFolder, true);
+        }
+    }
+
+    [CollectionDefinition("SqlServer")]
+    public class SqlServerCollection : ICollectionFixture<SqlServerFixture>
+    {
+    }
+}
