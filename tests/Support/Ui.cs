@@ -56,7 +56,8 @@ namespace OBMEVAN.Tests.Support
                     if (next < steps.Length && top != null && top != handled && top.Modal)
                     {
                         handled = top;
-                        steps[next++](top);
+                        // Posted, so a step that opens another modal window runs outside this tick.
+                        top.BeginInvoke(steps[next++], top);
                     }
                 };
                 timer.Start();
