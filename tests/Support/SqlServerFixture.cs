@@ -14,7 +14,7 @@ namespace OBMEVAN.Tests.Support
     {
         private readonly Process server;
         private readonly int port;
-        public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "obmevan-sql-" + Guid.NewGuid().ToString("N"));
+        private readonly string DataFolder = Path.Combine(Path.GetTempPath(), "obmevan-sql-" + Guid.NewGuid().ToString("N"));
 
         public SqlServerFixture()
         {
