@@ -98,9 +98,16 @@ namespace OBMEVAN.Tests.LorriNo
                 DateTimePickerX2 p = new DateTimePickerX2();
                 p.CalendarMode = CalendarType.Type_IR;
                 p.Value = new DateTime(2020, 3, 20, 8, 30, 0);
+                DateTimePickerX2 unset = new DateTimePickerX2 { CalendarMode = CalendarType.Type_IR };
                 host.Controls.Add(p);
+                host.Controls.Add(unset);
                 host.Show();
                 Assert.Equal("1399-01-01 08:30", p.Text);
+                // An unset picker shows today, as a standard one does; so does text that doesn't parse.
+                string today = CalendarTrans.GetDateStr(CalendarType.Type_IR, DateTime.Today);
+                Assert.StartsWith(today, unset.Text);
+                unset.Text = "1400-13-01 12:15";
+                Assert.StartsWith(today, unset.Text);
                 p.Text = "1399-12-30 00:00";
                 Assert.Equal(new DateTime(2021, 3, 20), p.Value);
                 Assert.Equal("1399-12-30 00:00", p.Text);

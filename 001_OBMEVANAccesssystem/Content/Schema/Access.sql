@@ -190,9 +190,7 @@ create table Machines (
   [IsWireless] bit,
   [WIFI] int,
   [WIFIOn] int,
-  [WIFIDHCP] int,
-  [");
-			strSql.Append("[MachineAlias] int
+  [WIFIDHCP] int
 )
 GO
 create table devcmds (

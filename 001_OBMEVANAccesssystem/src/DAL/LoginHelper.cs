@@ -19,7 +19,7 @@ namespace OBMEVAN.Data.DAL
                 SysDialogs.ShowWarningMessage(ShowMsgInfos.GetInfo("UserNameEmpty", "用户名不能为空！"));
                 return false;
             }
-            const string sql = "select count(1) from operators where name=@name and password=@password";
+            const string sql = "select count(1) from operators where [name]=@name and [password]=@password";
             bool ok = false;
             switch (AppSite.Instance.DataType)
             {

@@ -36,14 +36,14 @@ namespace Utils
         }
 
         /// <summary>
-        /// Text that does not fit the format, or names no real date, gives false and
-        /// DateTime.MinValue.
+        /// Text that does not fit the format, or names no real date, gives false and, in Persian,
+        /// the current time: the date a standard picker starts with, which the picker can show.
         /// </summary>
         private static bool Parse(CalendarType type, string text, string format, out DateTime date)
         {
             if (type != CalendarType.Type_IR)
                 return DateTime.TryParseExact(text, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out date);
-            date = DateTime.MinValue;
+            date = DateTime.Now;
             // Persian month lengths differ from Gregorian ones, so the fields are read by hand:
             // year, month, day, then hour and minute when the format has a time.
             string[] parts = (text ?? "").Split('-', ' ', ':');
