@@ -162,34 +162,14 @@ namespace SqlServerStub
             byte type = r.ReadByte();
             switch (type)
             {
-                case 0x26: case 0x68: case 0x6D: case 0x6F: // intN, bitN, floatN, datetimeN
+                case 0x26: // intN
                 {
                     r.ReadByte();
                     byte[] b = r.ReadBytes(r.ReadByte());
                     if (b.Length == 0) return null;
-                    if (type == 0x68) return b[0] != 0;
-                    if (type == 0x6D) return b.Length == 4 ? BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
-                    if (type == 0x6F)
-                    {
-                        return b.Length == 4
-                            ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2))
-                            : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * 100000.0 / 3));
-                    }
                     if (b.Length == 1) return b[0];
                     if (b.Length == 2) return BitConverter.ToInt16(b, 0);
                     return b.Length == 4 ? BitConverter.ToInt32(b, 0) : BitConverter.ToInt64(b, 0);
-                }
-                case 0x6A: case 0x6C: // decimalN, numericN, bound as a REAL so SQLite compares it as a number
-                {
-                    r.ReadByte();
-                    r.ReadByte();
-                    byte scale = r.ReadByte();
-                    int length = r.ReadByte();
-                    if (length == 0) return null;
-                    bool positive = r.ReadByte() == 1;
-                    byte[] m = new byte[16];
-                    r.Read(m, 0, length - 1);
-                    return (double)new decimal(BitConverter.ToInt32(m, 0), BitConverter.ToInt32(m, 4), BitConverter.ToInt32(m, 8), !positive, scale);
                 }
                 case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD: // n/var/char, var/binary
                 {

@@ -15,7 +15,6 @@ namespace SqlServerStub
         public const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
         // SQL_Latin1_General_CP1_CI_AS: LCID 0x0409, case/kana/width-insensitive, sort id 52 (code page 1252).
         private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
-        private static readonly DateTime SqlEpoch = new DateTime(1900, 1, 1);
 
         private readonly MemoryStream buffer = new MemoryStream();
         private readonly BinaryWriter w;
@@ -96,7 +95,7 @@ namespace SqlServerStub
 
         /// <summary>
         /// COLMETADATA and ROW tokens. Each column's type follows its values (or, with no value, SQLite's
-        /// declared type): intN, bitN, floatN, datetimeN or varbinary(max) when all its non-null values
+        /// declared type): intN or varbinary(max) when all its non-null values
         /// are of one such kind, else nvarchar(max).
         /// </summary>
         public void ResultSet(string[] names, Type[] declared, List<object[]> rows)
@@ -112,9 +111,6 @@ namespace SqlServerStub
                 switch (kinds[c])
                 {
                     case 1: case 2: case 4: case 8: Bytes(0x26, kinds[c]); break;
-                    case 0x68: Bytes(0x68, 1); break;
-                    case 0x6D: Bytes(0x6D, 8); break;
-                    case 0x6F: Bytes(0x6F, 8); break;
                     case 0xA5: Bytes(0xA5, 0xFF, 0xFF); break;
                     default: Bytes(0xE7, 0xFF, 0xFF); w.Write(Collation); break;
                 }
@@ -133,22 +129,6 @@ namespace SqlServerStub
                     else if (v == null)
                     {
                         w.Write((byte)0);
-                    }
-                    else if (kinds[c] == 0x6F)
-                    {
-                        DateTime d = (DateTime)v;
-                        w.Write((byte)8);
-                        w.Write((int)(d.Date - SqlEpoch).TotalDays);
-                        w.Write((uint)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3));
-                    }
-                    else if (kinds[c] == 0x6D)
-                    {
-                        w.Write((byte)8);
-                        w.Write((double)v);
-                    }
-                    else if (kinds[c] == 0x68)
-                    {
-                        Bytes(1, (bool)v ? (byte)1 : (byte)0);
                     }
                     else
                     {
@@ -175,9 +155,6 @@ namespace SqlServerStub
             if (type == typeof(int)) return 4;
             if (type == typeof(short)) return 2;
             if (type == typeof(byte)) return 1;
-            if (type == typeof(bool)) return 0x68;
-            if (type == typeof(double)) return 0x6D;
-            if (type == typeof(DateTime)) return 0x6F;
             if (type == typeof(byte[])) return 0xA5;
             return 0xE7;
         }

@@ -75,7 +75,7 @@ namespace OBMEVAN.Tests.AccessSystem
         public void CheckCreatesTheTablesOfAnEmptyDatabaseAndLeavesExistingOnesAsTheyAre()
         {
             DbHelperSQL.ExecuteSql("create table operators (id int identity(1,1) primary key, [name] nvarchar(50), [password] nvarchar(50))");
-            DbHelperSQL.ExecuteSql("insert into operators ([name], [password]) values ('keeper', 'k')");
+            SqlServerFixture.Insert("operators", "[name], [password]", "keeper", "k");
             using (Open())
             {
             }
@@ -126,10 +126,10 @@ namespace OBMEVAN.Tests.AccessSystem
         {
             using (LoginNew form = Open())
             {
-                DbHelperSQL.ExecuteSql("insert into UserInfo (Badgenumber, Name) values ('201', 'Ann')");
-                DbHelperSQL.ExecuteSql("insert into UserInfo (Badgenumber, Name) values ('305', 'Bo')");
-                DbHelperSQL.ExecuteSql("insert into BioTemplate (BadgeNumber) values ('305')");
-                DbHelperSQL.ExecuteSql("insert into BioTemplate (BadgeNumber) values ('201')");
+                SqlServerFixture.Insert("UserInfo", "Badgenumber, Name", "201", "Ann");
+                SqlServerFixture.Insert("UserInfo", "Badgenumber, Name", "305", "Bo");
+                SqlServerFixture.Insert("BioTemplate", "BadgeNumber", "305");
+                SqlServerFixture.Insert("BioTemplate", "BadgeNumber", "201");
                 SignIn(form, "admin", "admin", false);
             }
             DataTable links = DbHelperSQL.Query("select BioTemplate.UserID, UserInfo.USERID as Expected from BioTemplate "

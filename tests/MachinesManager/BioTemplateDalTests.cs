@@ -29,7 +29,7 @@ namespace OBMEVAN.Tests.MachinesManager
         {
             dal = new BioTemplateDal(app);
             ((IDeviceServer)app.GetService(typeof(IDeviceServer))).DevInfo =
-                new Machines { ConnectType = 1, IP = "192.168.1.201", Port = 4370, CommPassword = "" };
+                new Machines { ConnectType = 1, IP = "127.0.0.1", Port = 4370, CommPassword = "" };
             dal.Delete();
         }
 

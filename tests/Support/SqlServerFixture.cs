@@ -1,7 +1,10 @@
 using System;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using OBMEVAN.ConfigManager;
+using OBMEVAN.Data.DBUtility;
 using Xunit;
 
 namespace OBMEVAN.Tests.Support
@@ -37,6 +40,15 @@ namespace OBMEVAN.Tests.Support
             AppSite.Instance.SetNodeValue("DataType", "SqlServer");
             AppSite.Instance.SetNodeValue("ConnectionString", connection);
             return connection;
+        }
+
+        /// <summary>
+        /// Inserts one row into the current database, its values as parameters.
+        /// </summary>
+        public static void Insert(string table, string columns, params object[] values)
+        {
+            DbHelperSQL.ExecuteSql("insert into " + table + " (" + columns + ") values (@p" + string.Join(", @p", Enumerable.Range(0, values.Length)) + ")",
+                values.Select((value, i) => new SqlParameter("@p" + i, value)).ToArray());
         }
 
         public void Dispose()

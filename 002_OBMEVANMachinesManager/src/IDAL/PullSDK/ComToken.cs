@@ -7,9 +7,6 @@ namespace OBMEVAN.Data.IDAL.PullSDK
     {
         public ComToken(int comPort)
         {
-            ComPort = comPort;
         }
-
-        public int ComPort { get; private set; }
     }
 }
