@@ -1,7 +1,6 @@
 using System.Data.Common;
 using System.IO;
 using System.Windows.Forms;
-using OBMEVAN.ConfigManager;
 using OBMEVAN.Model;
 using OBMEVAN.Utils;
 
@@ -33,8 +32,6 @@ namespace OBMEVAN.Access.system
             EndRows();
         }
 
-        public bool IsOk { get; private set; }
-
         protected override void OnOk()
         {
             string path = txtPath.Text.Trim();
@@ -46,11 +43,7 @@ namespace OBMEVAN.Access.system
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
             builder["Provider"] = Path.GetExtension(path).ToLower() == ".accdb" ? "Microsoft.ACE.OLEDB.12.0" : "Microsoft.Jet.OLEDB.4.0";
             builder["Data Source"] = path;
-            AppSite.Instance.SetNodeValue("ConnectionString", builder.ConnectionString);
-            AppSite.Instance.SetNodeValue("DataType", DataType.Access.ToString());
-            Program.IsRestart = true;
-            IsOk = true;
-            this.Close();
+            SaveDatabase(DataType.Access, builder.ConnectionString);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
+using OBMEVAN.ConfigManager;
+using OBMEVAN.Model;
 using OBMEVAN.Utils;
 
 namespace OBMEVAN.Access.system
@@ -62,8 +64,25 @@ namespace OBMEVAN.Access.system
             initLang.LocaleForm(this, this.Name);
         }
 
+        /// <summary>
+        /// True once OK saved a new database.
+        /// </summary>
+        public bool IsOk { get; private set; }
+
         protected virtual void OnOk()
         {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Saves the connection as the program's database, asks for a restart and closes.
+        /// </summary>
+        protected void SaveDatabase(DataType dataType, string connectionString)
+        {
+            AppSite.Instance.SetNodeValue("ConnectionString", connectionString);
+            AppSite.Instance.SetNodeValue("DataType", dataType.ToString());
+            Program.IsRestart = true;
+            IsOk = true;
             this.Close();
         }
     }

@@ -1,6 +1,5 @@
 using System.Data.Common;
 using System.Windows.Forms;
-using OBMEVAN.ConfigManager;
 using OBMEVAN.Model;
 using OBMEVAN.Utils;
 
@@ -30,8 +29,6 @@ namespace OBMEVAN.Access.system
             EndRows();
         }
 
-        public bool IsOk { get; private set; }
-
         protected override void OnOk()
         {
             if (txtServer.Text.Trim() == "" || txtDatabase.Text.Trim() == "")
@@ -51,11 +48,7 @@ namespace OBMEVAN.Access.system
                 builder["User ID"] = txtUser.Text;
                 builder["Password"] = txtPassword.Text;
             }
-            AppSite.Instance.SetNodeValue("ConnectionString", builder.ConnectionString);
-            AppSite.Instance.SetNodeValue("DataType", DataType.SqlServer.ToString());
-            Program.IsRestart = true;
-            IsOk = true;
-            this.Close();
+            SaveDatabase(DataType.SqlServer, builder.ConnectionString);
         }
     }
 }
