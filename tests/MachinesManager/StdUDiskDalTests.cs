@@ -54,6 +54,10 @@ namespace OBMEVAN.Tests.MachinesManager
             List<UserBW> bw = Read<UserBW>("user.dat");
             Assert.Equal(new[] { "1:1001:Ann:12:123456:3:1", "2:1002:Bob::0:0:1" },
                 bw.Select(u => string.Join(":", u.PIN, u.PIN2, u.Name, u.Password, u.CardNo, u.Privilege, u.TimeZones)));
+
+            // A black-and-white user's three time zones take bits 0-5, 6-11 and 12-15.
+            udisk.ExportUserInfo(users, dir, new Machines { IsTFTMachine = false }, zones, false);
+            Assert.Equal(new[] { 2 + (3 << 6) + (4 << 12), 1 }, Read<UserBW>("user.dat").Select(u => (int)u.TimeZones));
         }
 
         [Fact]
@@ -76,6 +80,19 @@ namespace OBMEVAN.Tests.MachinesManager
             List<Template9> read9 = Read<Template9>("template.dat");
             Assert.Equal(new[] { "1:3:1:400", "2:20:3:500" }, read9.Select(t => t.PIN + ":" + t.FingerID + ":" + t.Valid + ":" + t.Size));
             Assert.Equal(fingers[1].TEMPLATE3.Concat(new byte[102]), read9[1].Template);
+
+            // From stored templates, Valid comes from ValidFlag, not from the duress flag.
+            List<BioTemplate> bio = new List<BioTemplate> {
+                new BioTemplate { UserID = 1, TemplateNO = 3, ValidFlag = "1", IsDuress = "0", TemplateData = "QUJD" },
+                new BioTemplate { UserID = 2, TemplateNO = 4, ValidFlag = "0", IsDuress = "1", TemplateData = "REVG" } };
+            Assert.Equal(2, udisk.ExportFingerPrintTemplate(bio, dir, new Machines { FpVersion = 10 }));
+            data = File.ReadAllBytes(Path.Combine(dir.FullName, "template.fp10.1"));
+            read10.Clear();
+            for (int i = 0; i < data.Length; i += read10.Last().Size)
+                read10.Add(new Template10(data.Skip(i).Take(BitConverter.ToUInt16(data, i)).ToArray()));
+            Assert.Equal(new[] { "1:3:1", "2:20:0" }, read10.Select(t => t.PIN + ":" + t.FingerID + ":" + t.Valid));
+            Assert.Equal(2, udisk.ExportFingerPrintTemplate(bio, dir, new Machines { FpVersion = 9 }));
+            Assert.Equal(new[] { "1:3:1", "2:20:0" }, Read<Template9>("template.dat").Select(t => t.PIN + ":" + t.FingerID + ":" + t.Valid));
         }
 
         [Fact]

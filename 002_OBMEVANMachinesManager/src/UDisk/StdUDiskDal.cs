@@ -250,6 +250,7 @@ namespace OBMEVAN.MachinesManager.UDisk
         public int ImportBioTemplate(BioTemplateType bioTemplateType, out List<BioTemplate> lstBioTemplate)
         {
             lstBioTemplate = new List<BioTemplate>();
+            StreamReader sr = null;
             try
             {
                 string sFullFileName;
@@ -264,7 +265,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                     {
                         continue;
                     }
-                    StreamReader sr = new StreamReader(sFullFileName, Encoding.Default);
+                    sr = new StreamReader(sFullFileName, Encoding.Default);
                     String line;
                     while ((line = sr.ReadLine()) != null)
                     {
@@ -343,10 +344,14 @@ namespace OBMEVAN.MachinesManager.UDisk
                             }
                         }
                     }
+                    sr.Close();
                 }
             }
             catch (Exception ex)
             {
+                // A failed import gives 0 and an empty list.
+                if (sr != null) sr.Close();
+                lstBioTemplate.Clear();
                 OBMEVAN.Utils.SysLogServer.WriteLogs("ImportBioTemplate" + ex.Message);
             }
             return lstBioTemplate.Count;
@@ -411,6 +416,7 @@ namespace OBMEVAN.MachinesManager.UDisk
             fs = new FileStream(FullFileName, FileMode.Open, FileAccess.Read);
             sr = new StreamReader(fs);
             sResultContent = sr.ReadToEnd();
+            sr.Close();
             foreach (string s in sResultContent.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries))
             {
                 strsFields = s.Split("\t".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
@@ -564,7 +570,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                         {
                             AccTimeseg timegroup = dicUserId_TimeSeg[item.UserId];
                             tmpuser.Group = (byte)((timegroup.TimeZone3Id) & 0x31);
-                            tmpuser.TimeZones = (ushort)(((timegroup.TimeZone3Id) & 0xF000) + ((timegroup.TimeZone2Id) & 0xFC0) + ((timegroup.TimeZone1Id) & 0x3F));
+                            tmpuser.TimeZones = (ushort)(((timegroup.TimeZone3Id << 12) & 0xF000) + ((timegroup.TimeZone2Id << 6) & 0xFC0) + ((timegroup.TimeZone1Id) & 0x3F));
                         }
                         else//没有设该人员时间段
                         {
@@ -664,7 +670,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                         mTemplate10.FingerID = (byte)((item.TemplateNO) | ((item.IsDuress == "1") ? 0X10 : 0X00));
                         mTemplate10.PIN = (ushort)item.UserID;
                         mTemplate10.Template = Convert.FromBase64String(item.TemplateData);
-                        mTemplate10.Valid = (byte)Convert.ToInt32(item.IsDuress);
+                        mTemplate10.Valid = (byte)Convert.ToInt32(item.ValidFlag);
                         iLenth += mTemplate10.Size;
                         tmpdata = mTemplate10.ToByteArray();
                         listAll.Add(tmpdata);
@@ -694,7 +700,7 @@ namespace OBMEVAN.MachinesManager.UDisk
                         mTemplate9.FingerID = (byte)((item.TemplateNO) | ((item.IsDuress == "1") ? 0X10 : 0X00));
                         mTemplate9.PIN = (ushort)item.UserID;
                         mTemplate9.Template = Convert.FromBase64String(item.TemplateData);
-                        mTemplate9.Valid = (byte)Convert.ToInt32(item.IsDuress);
+                        mTemplate9.Valid = (byte)Convert.ToInt32(item.ValidFlag);
                         lstTemplate9.Add(mTemplate9);
                     }
                 }
