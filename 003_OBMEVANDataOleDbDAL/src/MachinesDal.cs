@@ -92,8 +92,8 @@ namespace OBMEVAN.Data.OleDbDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from Machines");
-            strSql.Append(" where ipaddress=@p_ipaddress");
-            strSql.Append(" or WirelessAddr=@p_WirelessAddr");
+            strSql.Append(" where (ipaddress=@p_ipaddress");
+            strSql.Append(" or WirelessAddr=@p_WirelessAddr)");
             if (!string.IsNullOrEmpty(filter))
             {
                 strSql.Append(string.Format(" and {0} ", filter));
@@ -927,6 +927,15 @@ namespace OBMEVAN.Data.OleDbDAL
 			int rows=DbHelperOleDb.ExecuteSql(strSql.ToString());
 			if (rows > 0)
 			{
+                // As Delete(ID) does for one machine.
+                foreach (string id in IDlist.Split(','))
+                {
+                    int devID = int.Parse(id);
+                    new AccLinkAgeIoDal().DeleteByDevID(devID);
+                    new AccAntibackDal().DeleteByDevID(devID);
+                    new AccInterlockDal().DeleteByDevID(devID);
+                    DbHelperOleDb.ExecuteSql("delete from devcmds where SN_id=@p_ID and status=0 ", new OleDbParameter("@p_ID", devID));
+                }
                 //删除辅助输出表对应辅助口关联的门
                 AccAuxiliaryDal Dal = new AccAuxiliaryDal();
                 Dal.DeleteByMachineIdList(IDlist);
