@@ -90,6 +90,35 @@ namespace OBMEVAN.Tests.LorriNo
             Assert.True(f.IsDisposed);
         }
 
+        class SkinForm : FormSkinBase
+        {
+            public string Clicked = "";
+            public void Press(Point pt) { OnNCMouseDown(pt); }
+            protected override void OnMaxButtonClick(object sender) { Clicked += "max"; }
+            protected override void OnMinButtonClick(ControlBoxItem item) { Clicked += "min"; }
+            protected override void OnCloseButtonClick(ControlBoxItem item) { Clicked += "close"; }
+        }
+
+        [Fact]
+        public void CaptionButtonClickRunsTheButtonDrawnThere()
+        {
+            using (SkinForm f = new SkinForm { Width = 300 })
+            {
+                f.MaxButton = new ControlBoxItem();
+                f.MinButton = new ControlBoxItem();
+                f.CloseButton = new ControlBoxItem();
+                f.ControlButtons.AddRange(new[] { f.MaxButton, f.MinButton, f.CloseButton });
+                f.MaximizeBox = false;
+                // Drawn right-aligned from x = Width - border - 2 buttons: min, then close.
+                Size button = SystemInformation.CaptionButtonSize, border = SystemInformation.FrameBorderSize;
+                int left = f.Width - border.Width - 2 * button.Width;
+                f.Press(new Point(left + 2 * button.Width - 2, border.Height + 2));
+                Assert.Equal("close", f.Clicked);
+                f.Press(new Point(left + 1, border.Height));
+                Assert.Equal("closemin", f.Clicked);
+            }
+        }
+
         [Fact]
         public void PersianPickerShowsParsesAndClamps()
         {
@@ -99,9 +128,12 @@ namespace OBMEVAN.Tests.LorriNo
                 p.CalendarMode = CalendarType.Type_IR;
                 p.Value = new DateTime(2020, 3, 20, 8, 30, 0);
                 DateTimePickerX2 unset = new DateTimePickerX2 { CalendarMode = CalendarType.Type_IR };
+                DateTimePickerX2 time = new DateTimePickerX2 { CalendarMode = CalendarType.Type_IR, Format = DateTimePickerFormat.Time };
                 host.Controls.Add(p);
                 host.Controls.Add(unset);
+                host.Controls.Add(time);
                 host.Show();
+                Assert.Matches(@"^\d\d:\d\d$", time.Text);      // a time-only picker loads with the time
                 Assert.Equal("1399-01-01 08:30", p.Text);
                 // An unset picker shows today, as a standard one does; so does text that doesn't parse.
                 string today = CalendarTrans.GetDateStr(CalendarType.Type_IR, DateTime.Today);
@@ -119,6 +151,31 @@ namespace OBMEVAN.Tests.LorriNo
                 p.Text = "1300-01-01 00:00";
                 p.MinDate = new DateTime(2020, 1, 1);
                 Assert.Equal(new DateTime(2020, 1, 1), p.Value);
+
+                // Leaving an emptied field keeps it empty, in the time format too.
+                MaskedTextBox mask = (MaskedTextBox)p.Controls.Find("dateTimePickerIR_Mask", true)[0];
+                foreach (DateTimePickerFormat format in new[] { DateTimePickerFormat.Long, DateTimePickerFormat.Time })
+                {
+                    p.Format = format;
+                    mask.Text = "";
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mask, new object[] { EventArgs.Empty });
+                    Assert.Equal("", mask.Text.Trim(' ', '-', ':'));
+                }
+            }
+        }
+
+        [Fact]
+        public void SwitchingToPersianAfterLoadShowsTheSameDate()
+        {
+            using (Form host = new Form())
+            {
+                DateTimePickerX2 p = new DateTimePickerX2();
+                host.Controls.Add(p);
+                host.Show();
+                p.Value = new DateTime(2020, 3, 20, 8, 30, 0);
+                p.CalendarMode = CalendarType.Type_IR;
+                Assert.Equal("1399-01-01 08:30", p.Text);
+                Assert.Equal(new DateTime(2020, 3, 20, 8, 30, 0), p.Value);
             }
         }
 

@@ -99,7 +99,7 @@ namespace LorriNo
 
 		[Category("CustomStyle")]
 		[DisplayName("CaptionForeColor")]
-		[DefaultValue(typeof(Color), "Green")]
+		[DefaultValue(typeof(Color), "White")]
 		[Description("The color of caption text.")]
 		public Color CaptionForeColor
 		{
@@ -140,7 +140,7 @@ namespace LorriNo
 		[Category("CustomStyle")]
 		[Description("The color of caption's background.")]
 		[DisplayName("CaptionBackgroundColor")]
-		[DefaultValue(typeof(Color), "Black")]
+		[DefaultValue(typeof(Color), "122, 193, 66")]
 		public Color CaptionBackgroundColor
 		{
 			get
@@ -469,6 +469,7 @@ namespace LorriNo
 			Rectangle rectangle = new Rectangle(0, 0, base.Size.Width, height);
 			LinearGradientBrush brush = new LinearGradientBrush(rectangle, CaptionBackgroundColor, BorderColor, LinearGradientMode.Vertical);
 			g.FillRectangle(brush, rectangle);
+			brush.Dispose();
 		}
 
 		private void DrawCationText(Graphics g)
@@ -486,6 +487,8 @@ namespace LorriNo
 			stringFormat.Alignment = CaptionAlignment;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			g.DrawString(Text, CaptionFont, solidBrush, layoutRectangle, stringFormat);
+			solidBrush.Dispose();
+			stringFormat.Dispose();
 		}
 
 		private void DrawFormBoder(Graphics g)
@@ -499,6 +502,7 @@ namespace LorriNo
 			g.FillRectangle(brush, rect);
 			rect = new Rectangle(0, base.Size.Height - SystemInformation.FrameBorderSize.Width, base.Size.Width, SystemInformation.FrameBorderSize.Height);
 			g.FillRectangle(brush, rect);
+			brush.Dispose();
 		}
 
 		private void DrawControlBox(Graphics g)
@@ -582,13 +586,18 @@ namespace LorriNo
 			Size frameBorderSize = SystemInformation.FrameBorderSize;
 			// Quick reject: clicks outside the whole button strip leave the loop unrun.
 			Rectangle rectangle = new Rectangle(0, 0, captionButtonSize.Width * num2, captionButtonSize.Height);
-			rectangle.Offset(new Point(base.Width - frameBorderSize.Width - rectangle.Size.Width - num2, frameBorderSize.Height - 1));
+			rectangle.Offset(new Point(base.Width - frameBorderSize.Width - rectangle.Size.Width, frameBorderSize.Height));
 			if (!rectangle.Contains(pt))
 			{
 				return;
 			}
 			for (int i = 0; i < ControlButtons.Count; i++)
 			{
+				// A hidden max, min or close button takes no slot, as in DrawControlBox.
+				if ((MaxButton != null && ControlButtons[i] == MaxButton && !(MaximizeBox && ControlBox)) || (MinButton != null && ControlButtons[i] == MinButton && !(MinimizeBox && ControlBox)) || (CloseButton != null && ControlButtons[i] == CloseButton && !ControlBox))
+				{
+					continue;
+				}
 				// Each hit box is one pixel smaller than the button in both directions.
 				Rectangle rectangle2 = new Rectangle(0, 0, captionButtonSize.Width - 1, captionButtonSize.Height - 1);
 				rectangle2.Offset(rectangle.Location);
@@ -715,6 +724,7 @@ namespace LorriNo
 				Rectangle rect2 = new Rectangle(rect.X, 0, rect.Width, captionHeight + frameBorderSize.Height - 1);
 				LinearGradientBrush brush = new LinearGradientBrush(rect2, CaptionBackgroundColor, BorderColor, LinearGradientMode.Vertical);
 				g.FillRectangle(brush, rect2);
+				brush.Dispose();
 				g.DrawImage(image, rect);
 				ControlButtons[i].Tag = tag;
 				num++;

@@ -21,7 +21,7 @@ namespace LorriNo
             this.ShowCustomSizeBorder = true;
             pnlTitle = new TitlePanel();
             pnlTitle.BackColor = Color.FromArgb(122, 193, 67);
-            pnlTitle.Caption = "Test";
+            pnlTitle.Caption = this.Text;
             pnlTitle.Dock = System.Windows.Forms.DockStyle.Top;
             pnlTitle.Font = new System.Drawing.Font("Arial", 14F);
             pnlTitle.ForeColor = Color.White;

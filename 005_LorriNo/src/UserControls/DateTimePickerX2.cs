@@ -87,10 +87,14 @@ namespace UserControls
         public CalendarType CalendarMode
         {
             get { return this.calendarMode; }
+            // The date is read in the old mode and written again in the new one, so the mask
+            // never keeps text of the other calendar.
             set
             {
+                DateTime date = Value;
                 this.calendarMode = value;
                 SwichCalendar();
+                Value = date;
             }
         }
 
@@ -201,8 +205,8 @@ namespace UserControls
 
                             case DateTimePickerFormat.Time:
                                 // A time-only string parses to today's date at that time; text
-                                // that does not parse throws FormatException.
-                                miladi = DateTime.Parse(this.dateTimePickerIR_Mask.Text);
+                                // that does not parse gives the current time.
+                                if (!DateTime.TryParse(this.dateTimePickerIR_Mask.Text, out miladi)) miladi = DateTime.Now;
                                 break;
 
                             case DateTimePickerFormat.Custom:
@@ -306,7 +310,7 @@ namespace UserControls
                                 break;
 
                             case DateTimePickerFormat.Time:
-                                miladi = DateTime.Parse(value);
+                                if (!DateTime.TryParse(value, out miladi)) miladi = DateTime.Now;
                                 break;
 
                             case DateTimePickerFormat.Custom:
@@ -731,7 +735,8 @@ namespace UserControls
         /// </summary>
         private void dateTimePickerIR_Mask_Leave(object sender, EventArgs e)
         {
-            if (!String.IsNullOrWhiteSpace(this.dateTimePickerIR_Mask.Text) && this.calendarMode == CalendarType.Type_IR)
+            // An emptied field still holds the mask's literals, so emptiness is no digit entered.
+            if (this.dateTimePickerIR_Mask.MaskedTextProvider.AssignedEditPositionCount > 0 && this.calendarMode == CalendarType.Type_IR)
                 this.Text = this.dateTimePickerIR_Mask.Text;
         }
     }
