@@ -304,8 +304,8 @@ namespace OBMEVAN.Access.system
         }
 
         /// <summary>
-        /// Returns at once while the form is visible, so it only toggles the button when the form
-        /// is hidden. Off the UI thread it re-enters itself through Invoke; on the UI thread the
+        /// Returns at once while the form is hidden, so it only toggles the button the user can
+        /// see. Off the UI thread it re-enters itself through Invoke; on the UI thread the
         /// change is still queued through Invoke. Exceptions, for example from a form disposed
         /// between the check and the call, are ignored.
         /// </summary>
@@ -315,7 +315,7 @@ namespace OBMEVAN.Access.system
             {
                 if (!IsDisposed)
                 {
-                    if (this.IsDisposed || this.Visible) return;
+                    if (this.IsDisposed || !this.Visible) return;
                     if (this.InvokeRequired)
                     {
                         MethodInvoker method = () => this.DatabaseUpdate_CheckStart(sender, e);
@@ -342,7 +342,7 @@ namespace OBMEVAN.Access.system
             {
                 if (!IsDisposed)
                 {
-                    if (this.IsDisposed || this.Visible) return;
+                    if (this.IsDisposed || !this.Visible) return;
                     if (this.InvokeRequired)
                     {
                         MethodInvoker method = () => this.DatabaseUpdate_CheckFinished(sender, e);
